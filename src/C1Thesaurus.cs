@@ -486,16 +486,15 @@ namespace C1.Win.C1Thesaurus
                         if (m_FileName != string.Empty)
                         {
                             m_FileName = m_FileName.Substring(0,
-                                m_FileName.LastIndexOf('\\')) + "\\c1th_ae.the";
+                                m_FileName.LastIndexOf(Path.DirectorySeparatorChar)) + "\\c1th_ae.the";
                         }
                     }
                 }
             }
             m_Thesaurus = new ThesaurusFile(m_FileName);
-            // The handler is attached after the constructor returns, so errors raised inside the
-            // ThesaurusFile constructor are not seen here; the state check below still catches a
-            // failed load.
+            // The handler is attached before the file is opened, so load errors reach ThesError.
             m_Thesaurus.ThesError += new ThesErrorEventHandler(Thes_ThesError);
+            m_Thesaurus.Open();
             // Running or Break state means the file did not open; m_IsOpen stays false so the next
             // lookup tries to load again.
             if ((m_Thesaurus.ThesState == C1SpellStateEnum.Running) ||
@@ -590,8 +589,8 @@ namespace C1.Win.C1Thesaurus
                     m_Thesaurus = null;
                 }
             }
-            // The license is released on both the disposing and finalizer paths.
-            license.Dispose();
+            // The license, when one was granted, is released on both the disposing and finalizer paths.
+            if (license != null) license.Dispose();
             base.Dispose(disposing);
         }
 
@@ -799,4 +798,64 @@ namespace C1.Win.C1Thesaurus
             }
         }
     }
+
+    /// <summary>
+    /// Language of the words in a thesaurus file.
+    /// </summary>
+    public enum LanguageEnum
+    {
+        LangEnglish
+    }
+
+    /// <summary>
+    /// Error codes reported through ThesError and LastThesError.
+    /// </summary>
+    public enum ErrorTypeEnum
+    {
+        NoErrors,
+        CanNotFindFile,
+        CanNotOpenFile,
+        WrongFileVersion,
+        InvalidFile
+    }
+
+    /// <summary>
+    /// Whether the synonym dialog box is shown, and in which language.
+    /// </summary>
+    public enum AutomaticDialogEnum
+    {
+        NoDialog,
+        EnglishDialog,
+        SpanishDialog,
+        GermanDialog,
+        FrenchDialog
+    }
+
+    /// <summary>
+    /// Problem reported through NotFound.
+    /// </summary>
+    public enum ProblemEnum
+    {
+        NotInThes
+    }
+
+    /// <summary>
+    /// Handles the NotFound event.
+    /// </summary>
+    public delegate void BadWordEventHandler(object sender, NotFoundEventArgs e);
+
+    /// <summary>
+    /// Handles the Complete event.
+    /// </summary>
+    public delegate void CompleteEventHandler(object sender, CompleteEventArgs e);
+
+    /// <summary>
+    /// Handles the Suggestion event.
+    /// </summary>
+    public delegate void SuggestionEventHandler(object sender, SuggestionEventArgs e);
+
+    /// <summary>
+    /// Handles the ThesError event.
+    /// </summary>
+    public delegate void ThesErrorEventHandler(object sender, ThesErrorEventArgs e);
 }
