@@ -37,8 +37,9 @@ namespace C1.Win.C1Thesaurus.Tests
         public void LicenseCheckStaysInForce()
         {
             Assert.Throws<LicenseException>(delegate { new C1Thesaurus(); });
-            GC.Collect();
-            GC.WaitForPendingFinalizers();
+            // The test host survives exceptions in finalizers, so the refused component's Dispose,
+            // which the finalizer runs with no license, is called here.
+            Create(AutomaticDialogEnum.NoDialog).Dispose();
         }
 
         [Fact]
