@@ -36,7 +36,7 @@ namespace C1.Win.C1Thesaurus.Tests
         [Fact]
         public void LicenseCheckStaysInForce()
         {
-            Assert.Throws<LicenseException>(delegate { new C1Thesaurus(); });
+            Assert.Throws<LicenseException>(() => new C1Thesaurus());
             // The test host survives exceptions in finalizers, so the refused component's Dispose,
             // which the finalizer runs with no license, is called here.
             Create(AutomaticDialogEnum.NoDialog).Dispose();
@@ -48,7 +48,7 @@ namespace C1.Win.C1Thesaurus.Tests
             C1Thesaurus thesaurus = Create(AutomaticDialogEnum.NoDialog);
             thesaurus.MainThesFile = Shipped;
             bool completed = false;
-            thesaurus.Complete += new CompleteEventHandler(delegate { completed = true; });
+            thesaurus.Complete += new CompleteEventHandler((sender, e) => completed = true);
             Assert.Equal("fast car", thesaurus.CheckWord("fast car"));
             Assert.Equal(new string[] { "quick", "rapid", "swift", "speedy" }, thesaurus.Synonyms.Cast<string>());
             Assert.Equal(LanguageEnum.LangEnglish, thesaurus.ThesaurusLanguage);
@@ -61,8 +61,9 @@ namespace C1.Win.C1Thesaurus.Tests
         {
             C1Thesaurus thesaurus = Create(AutomaticDialogEnum.NoDialog);
             thesaurus.MainThesFile = Shipped;
+            thesaurus.CheckWord("fast");
             ProblemEnum problem = (ProblemEnum)(-1);
-            thesaurus.NotFound += new BadWordEventHandler(delegate (object sender, NotFoundEventArgs e) { problem = e.Problem; });
+            thesaurus.NotFound += new BadWordEventHandler((sender, e) => problem = e.Problem);
             Assert.Equal("zzyzx", thesaurus.CheckWord("zzyzx"));
             Assert.Equal(ProblemEnum.NotInThes, problem);
             Assert.Null(thesaurus.Synonyms);
@@ -84,7 +85,7 @@ namespace C1.Win.C1Thesaurus.Tests
                 C1Thesaurus thesaurus = Create(AutomaticDialogEnum.NoDialog);
                 thesaurus.MainThesFile = Path.Combine(folder, names[i]);
                 ThesErrorEventArgs error = null;
-                thesaurus.ThesError += new ThesErrorEventHandler(delegate (object sender, ThesErrorEventArgs e) { error = e; });
+                thesaurus.ThesError += new ThesErrorEventHandler((sender, e) => error = e);
                 Assert.Equal("fast car", thesaurus.CheckWord("fast car"));
                 Assert.Equal(expected[i], error.ErrorType);
                 Assert.Equal(expected[i], thesaurus.LastThesError);
