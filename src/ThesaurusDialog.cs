@@ -235,14 +235,14 @@ namespace C1.Win.C1Thesaurus
 
 		private void InitDlg()
 		{
-			// A zero coordinate means "not set", so the form keeps its CenterScreen position on
-			// that axis; a saved location at exactly X or Y of 0 cannot be restored.
 			// Centered and fixed here, since a runtime that centers after Load would undo a set location.
 			if( m_C1Thesaurus.DialogProp.Location != Point.Empty )
 			{
 				CenterToScreen();
 				StartPosition = FormStartPosition.Manual;
 			}
+			// A zero coordinate means "not set", so the form keeps its CenterScreen position on
+			// that axis; a saved location at exactly X or Y of 0 cannot be restored.
 			if( m_C1Thesaurus.DialogProp.Location.Y != 0 ) Top = m_C1Thesaurus.DialogProp.Location.Y;
 			if( m_C1Thesaurus.DialogProp.Location.X != 0 ) Left = m_C1Thesaurus.DialogProp.Location.X; 
 			Font = m_C1Thesaurus.DialogProp.Font;
