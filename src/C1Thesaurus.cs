@@ -563,6 +563,7 @@ namespace C1.Win.C1Thesaurus
             m_AutoDlg = new ThesaurusDialog();
             m_AutoDlg.SetThesaurus(this);
             m_AutoDlg.ShowDialog();
+            m_AutoDlg.Dispose();
 
             CompleteEventArgs compEvent;
             bool complete;

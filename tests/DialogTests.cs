@@ -68,8 +68,10 @@ namespace C1.Win.C1Thesaurus.Tests
             thesaurus.Complete += new CompleteEventHandler((sender, e) => complete = e);
             string looked = null, first = null, list = null;
             int selected = -1;
+            Form dialog = null;
             string result = CheckInDialog(thesaurus, "fast car", form =>
             {
+                dialog = form;
                 looked = Item<TextBox>(form, "m_textWord").Text;
                 first = Item<TextBox>(form, "textBoxCurrent").Text;
                 selected = Item<ListBox>(form, "listBoxSyn").SelectedIndex;
@@ -86,6 +88,7 @@ namespace C1.Win.C1Thesaurus.Tests
             Assert.True(changed);
             Assert.False(complete.Cancelled);
             Assert.Equal("swift", thesaurus.ChangedWord);
+            Assert.True(dialog.IsDisposed);
         }
 
         [Fact]
