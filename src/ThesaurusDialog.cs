@@ -223,12 +223,12 @@ namespace C1.Win.C1Thesaurus
 			Name = "AutoDlg";
 			StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			Text = @"Thesaurus";
-			Load += new System.EventHandler(this.AutoDlg_Load2);
+			Load += new System.EventHandler(this.AutoDlg_Load);
 			Activated += new System.EventHandler(this.AutoDlg_Activated);
 			ResumeLayout(false);
 		}
 
-		private void AutoDlg_Load2(object sender, System.EventArgs e)
+		private void AutoDlg_Load(object sender, System.EventArgs e)
 		{
 			InitDlg();
 		}
