@@ -127,8 +127,7 @@ namespace C1.Win.C1Thesaurus
             {
                 // A null value throws here because Trim is called on it; surrounding spaces are
                 // removed so path checks and File.Exists see the bare name.
-                string val = value;
-                mainThesFile = val.Trim();
+                mainThesFile = value.Trim();
             }
         }
 
@@ -522,8 +521,7 @@ namespace C1.Win.C1Thesaurus
             PrepareCheck();
             if (!m_IsOpen)
             {
-                bool tRes = LoadThesaurus();
-                if (!tRes)
+                if (!LoadThesaurus())
                     return LookupResult.LoadFailed;
             }
             // A negative lookup result means the word is not in the file.
@@ -548,9 +546,7 @@ namespace C1.Win.C1Thesaurus
                 {
                     synonymCollection = null;
                     synonymCount = 0;
-                    NotFoundEventArgs e;
-                    e = new NotFoundEventArgs(ProblemEnum.NotInThes);
-                    OnBadWord(e);
+                    OnBadWord(new NotFoundEventArgs(ProblemEnum.NotInThes));
                 }
                 else
                 {
@@ -565,15 +561,8 @@ namespace C1.Win.C1Thesaurus
             m_AutoDlg.ShowDialog();
             m_AutoDlg.Dispose();
 
-            CompleteEventArgs compEvent;
-            bool complete;
             // Complete is raised with Cancelled true only when the Cancel button was pressed.
-            if (cancelled)
-                complete = true;
-            else
-                complete = false;
-            compEvent = new CompleteEventArgs(complete);
-            OnComplete(compEvent);
+            OnComplete(new CompleteEventArgs(cancelled));
         }
 
         protected override void Dispose(bool disposing)

@@ -306,8 +306,7 @@ namespace C1.Win.C1Thesaurus
 				{
 					listBoxSyn.Items.Add(m_C1Thesaurus.Synonyms[i]);
 
-					bool cancel = false;
-					SuggestionEventArgs e = new SuggestionEventArgs(i, cancel);
+					SuggestionEventArgs e = new SuggestionEventArgs(i, false);
 					m_C1Thesaurus.OnSuggestion(e);
 					if(e.Cancel) 
 						break;
