@@ -58,7 +58,7 @@ namespace C1.Win.C1Thesaurus
         /// Captured in the field initializer so it records the assembly that runs this constructor,
         /// which is what ICallingAssemblyProvider reports.
         /// </summary>
-        private Assembly m_ca = Assembly.GetCallingAssembly();
+        private Assembly m_CallingAssembly = Assembly.GetCallingAssembly();
         /// <summary>
         /// Constructor
         /// </summary>
@@ -106,7 +106,7 @@ namespace C1.Win.C1Thesaurus
         [EditorBrowsable(EditorBrowsableState.Never)]
         public virtual Assembly GetCallingAssembly()
         {
-            return m_ca;
+            return m_CallingAssembly;
         }
         Assembly ICallingAssemblyProvider.GetAssembly()
         {
